@@ -842,7 +842,7 @@ namespace LnkMgr
                             string destinationPath = "";
                             string[] dest = Functions.ExtractTargetFilePathAndArguments(f, ref destinationPath);
                             string dp = dest[0];
-                            Link link = new Link(dest, category, fi.Directory.ToString(), nm);
+                            Link link = new Link(dp, category, fi.Directory.ToString(), nm);
                             alLinks.Add(link);
                         }
                     }

@@ -1,0 +1,154 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LnkMgr.Tests
+{
+	public class FunctionsTests
+	{
+		[Fact]
+		public void CategoriesListTheFoldersThatExtractCategoryNames()
+		{
+			Directory.CreateDirectory(@"\Games\Cards");
+			ArrayList categories = new ArrayList();
+			Functions.GetMenuCategories(categories);
+
+			string category = Functions.ExtractCategory(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + @"\Games\Cards");
+			Assert.Equal(@"Games\Cards", category);
+			Assert.Contains(category, categories.ToArray());
+			Assert.Equal(new object[] {"<none>", ""}, categories.GetRange(0, 2).ToArray());
+		}
+
+		[Fact]
+		public void ShortcutGivesQuotedTargetAndArguments()
+		{
+			File.WriteAllText(@"\My Documents\args.lnk", "39#\"\\Program Files\\Calc\\calc.exe\" -x 1");
+			string destination = "";
+			string[] target = Functions.ExtractTargetFilePathAndArguments(@"\My Documents\args.lnk", ref destination);
+
+			Assert.Equal("\"\\Program Files\\Calc\\calc.exe\" -x 1", destination);
+			Assert.Equal(new string[] {@"\Program Files\Calc\calc.exe", "-x 1"}, target);
+		}
+
+		[Fact]
+		public void ProperSentenceCapitalisesEachWord()
+		{
+			Assert.Equal(@"My Games\Solitaire-Deluxe 2go", new CProperCase().ProperSentence(@"my games\solitaire-deluxe 2go"));
+		}
+	}
+
+	public class CompositeListCollectionTests
+	{
+		[Fact]
+		public void ExportThenImportRestoresTheShortcut()
+		{
+			Link link = new Link(Device.Calc, "Tools", "", "Calc");
+			link.CreateFileLink();
+			CompositeListCollection cl = new CompositeListCollection();
+			cl.Create(programs(), new ArrayList(new Link[] {new Link(Device.Calc, "Tools", @"\Tools", "Calc")}));
+			Assert.Equal(2, cl.Count);
+
+			StreamWriter sw = File.CreateText(@"\My Documents\backup.lmb");
+			cl.ExportToFile(sw);
+			sw.Close();
+			Assert.Equal(@"\Tools\," + Device.Calc + ",Calc" + Environment.NewLine, File.ReadAllText(@"\My Documents\backup.lmb"));
+
+			File.Delete(@"\Tools\Calc.lnk");
+			cl.Create(programs(), new ArrayList());
+			StreamReader sr = File.OpenText(@"\My Documents\backup.lmb");
+			cl.ImportFromFile(sr);
+			sr.Close();
+
+			Assert.Equal(Device.Shortcut(Device.Calc), File.ReadAllText(@"\Tools\Calc.lnk"));
+			Assert.Equal(2, cl.Count);
+			Assert.Equal("Calc", cl[0].LinkDisplayName);
+		}
+
+		static ArrayList programs()
+		{
+			return new ArrayList(new Link[] {new Link(Device.Calc, "<none>", "", ""), new Link(Device.Notes, "<none>", "", "")});
+		}
+	}
+
+	public class FrmMainTests
+	{
+		[Fact]
+		public void ScanListsTheProgramsInTheRows()
+		{
+			FrmMain f = new FrmMain();
+			f.Init();
+
+			Assert.Equal(Device.Calc, Device.Find<TextBox>(f, "txtPath1").Text);
+			Assert.Equal(Device.Notes, Device.Find<TextBox>(f, "txtPath2").Text);
+			Assert.Equal("<none>", Device.Find<ComboBox>(f, "cbxCat1").Text);
+			Assert.False(Device.Find<TextBox>(f, "txtPath3").Enabled);
+			Assert.Equal("0-2 of 2", Device.Find<Label>(f, "lbPager").Text);
+			f.Dispose();
+		}
+
+		[Fact]
+		public void RowCreatesShortcutWhenTheViewMoves()
+		{
+			Directory.CreateDirectory(@"\Rows");
+			FrmMain f = new FrmMain();
+			f.Init();
+			Device.Find<ComboBox>(f, "cbxCat2").SelectedItem = @"Rows";
+			Device.Find<TextBox>(f, "txtName2").Text = "my notes";
+			Device.Press(f, "txtPath1", Keys.Up);
+
+			Assert.Equal(Device.Shortcut(Device.Notes), File.ReadAllText(@"\Rows\My Notes.lnk"));
+			Assert.Equal("My Notes", Device.Find<TextBox>(f, "txtName2").Text);
+			f.Dispose();
+		}
+
+		[Fact]
+		public void LinkWizardCreatesShortcut()
+		{
+			Directory.CreateDirectory(@"\Wizard");
+			FrmMain f = new FrmMain();
+			f.Init();
+			Device.Answer(
+				delegate(Form step1) { Device.Find<TextBox>(step1, "txtTarget").Text = @"\Program Files\Calc\calc.exe"; Device.Click(step1, "Next"); },
+				delegate(Form step2) { Assert.Equal("calc", Device.Find<TextBox>(step2, "txtName").Text); Device.Click(step2, "Next"); },
+				delegate(Form step3) { Device.Find<ComboBox>(step3, "cbxCategory").SelectedItem = @"Wizard"; Device.Click(step3, "Finish"); });
+			Device.Click(f, "Link Wizard...");
+
+			Assert.Equal(0, Device.Unexpected);
+			Assert.Equal(Device.Shortcut(@"\Program Files\Calc\calc.exe"), File.ReadAllText(@"\Wizard\Calc.lnk"));
+			Assert.Equal("0-3 of 3", Device.Find<Label>(f, "lbPager").Text);
+			f.Dispose();
+		}
+	}
+
+	public class FrmCategoryEditorTests
+	{
+		[Fact]
+		public void CreatesRenamesAndDeletesAFolder()
+		{
+			FrmMain main = new FrmMain();
+			FrmCategoryEditor f = new FrmCategoryEditor(main);
+			f.Show();
+			ListBox categories = Device.Find<ListBox>(f, "lbxCategories");
+			TextBox item = Device.Find<TextBox>(f, "txtItem");
+
+			item.Text = "Office";
+			Device.Click(f, "Save");
+			Assert.True(Directory.Exists(@"\Office"));
+
+			categories.SelectedItem = "Office";
+			item.Text = "Office Tools";
+			Device.Click(f, "Save");
+			Assert.False(Directory.Exists(@"\Office"));
+			Assert.True(Directory.Exists(@"\Office Tools"));
+
+			categories.SelectedItem = "Office Tools";
+			Device.Click(f, "Delete");
+			Assert.False(Directory.Exists(@"\Office Tools"));
+			Assert.False(categories.Items.Contains("Office Tools"));
+			f.Close();
+			main.Dispose();
+		}
+	}
+}
