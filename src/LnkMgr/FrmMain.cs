@@ -551,12 +551,12 @@ namespace LnkMgr
             // openFileDialog1
             // 
             this.openFileDialog1.FileName = "backup.lmb";
-            this.openFileDialog1.Filter = "\"LnkMgr Backup Files (*.lmb)|*.lmb|All files (*.*)|*.*\"";
+            this.openFileDialog1.Filter = "LnkMgr Backup Files (*.lmb)|*.lmb|All files (*.*)|*.*";
             // 
             // saveFileDialog1
             // 
             this.saveFileDialog1.FileName = "backup.lmb";
-            this.saveFileDialog1.Filter = "\"LnkMgr Backup Files (*.lmb)|*.lmb|All files (*.*)|*.*\"";
+            this.saveFileDialog1.Filter = "LnkMgr Backup Files (*.lmb)|*.lmb|All files (*.*)|*.*";
             // 
             // pCategory
             // 
@@ -699,7 +699,7 @@ namespace LnkMgr
                 }
                 else if (result == DialogResult.Yes)
                 {
-                    this.saveCurrentViewedItems(this.vsbMain.Value);
+                    this.saveCurrentViewedItems(this.lastPosition);
                 }
             }
 
@@ -1251,15 +1251,15 @@ namespace LnkMgr
 
             if (category != link.Category)
             {
-                if (category == "<none>" && link.Category.Length == 0)
+                if (category == "<none>" && link.Category == "<none>")
                 {//no path, no name
                     return false;
                 }
-                else if (category != "<none>" && link.Category.Length == 0)
+                else if (category != "<none>" && link.Category == "<none>")
                 {//no path, but link
                     return true;
                 }
-                else if (category == "<none>" && link.Category.Length != 0)
+                else if (category == "<none>" && link.Category != "<none>")
                 {//path, but no link
                     return true;
                 }
@@ -1820,17 +1820,18 @@ namespace LnkMgr
             }
 
             category = fcl3.Result;
+            // The category's folder, with "P*" expanded to the Programs folder name as Link does.
+            string programsFolderName = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
+            cirectory = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\" + category.Replace("P*", programsFolderName.Substring(programsFolderName.LastIndexOf('\\') + 1));
             Link link = new Link(targetPath, category, cirectory, name);
-            // When a shortcut already exists, answering No deletes it first. CreateFileLink runs
-            // for any answer.
+            // When a shortcut already exists, Overwrite deletes it first; any other answer keeps
+            // it and ends the wizard.
             if (link.DoesFileLinkExist())
             {
-                FrmLinkAlreadyExists fe = new FrmLinkAlreadyExists(null, link);
+                FrmLinkAlreadyExists fe = new FrmLinkAlreadyExists(clComposite, link);
                 fe.ShowDialog();
-                if (fe.DialogResult == DialogResult.No)
-                {
-                    link.DeleteFileLink();
-                }
+                if (fe.DialogResult != DialogResult.Yes) return;
+                link.DeleteFileLink();
             }
             link.CreateFileLink();
             // The new link is appended and the view returns to the top.

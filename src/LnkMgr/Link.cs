@@ -233,6 +233,7 @@ namespace LnkMgr
 				Directory.CreateDirectory(path);
 			}
 		
+			LinkFilePath = path;
 			StringBuilder szShortCutPath = new StringBuilder(path + LinkDisplayName + ".lnk");
 			// The target is quoted so paths with spaces stay one argument. The getter has already
 			// stripped any existing quotes, so quotes are not doubled.
@@ -282,6 +283,7 @@ namespace LnkMgr
 			if (System.IO.File.Exists(newPath + newName + ".lnk") == false)
 			{
 				System.IO.File.Move(path + LinkDisplayName + ".lnk", newPath + newName + ".lnk");
+				LinkFilePath = newPath;
 				Category = category;
 				LinkDisplayName = newName;
 			}
@@ -348,10 +350,10 @@ namespace LnkMgr
 
 			string category = values[0];
 			// The Programs test comes before the Start Menu test. For example, "<Programs>\Games\"
-			// becomes "P*Games\".
+			// becomes "P*\Games\".
 			if (category.StartsWith((System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs) + "\\"),StringComparison.CurrentCultureIgnoreCase))
 			{
-				category = category.Replace(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs) + "\\","P*");
+				category = "P*" + category.Substring(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Programs).Length);
 			}
 			else if (category.StartsWith(windowsStartMenu,StringComparison.CurrentCultureIgnoreCase))
 			{

@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -42,26 +45,26 @@ namespace LnkMgr.Tests
 	public class CompositeListCollectionTests
 	{
 		[Fact]
-		public void ExportThenImportRestoresTheShortcut()
+		public void ExportThenImportRestoresTheShortcutInANestedFolder()
 		{
-			Link link = new Link(Device.Calc, "Tools", "", "Calc");
+			Link link = new Link(Device.Calc, @"Backup\Tools", "", "Calc");
 			link.CreateFileLink();
 			CompositeListCollection cl = new CompositeListCollection();
-			cl.Create(programs(), new ArrayList(new Link[] {new Link(Device.Calc, "Tools", @"\Tools", "Calc")}));
+			cl.Create(programs(), new ArrayList(new Link[] {link}));
 			Assert.Equal(2, cl.Count);
 
 			StreamWriter sw = File.CreateText(@"\My Documents\backup.lmb");
 			cl.ExportToFile(sw);
 			sw.Close();
-			Assert.Equal(@"\Tools\," + Device.Calc + ",Calc" + Environment.NewLine, File.ReadAllText(@"\My Documents\backup.lmb"));
+			Assert.Equal(@"\Backup\Tools\," + Device.Calc + ",Calc" + Environment.NewLine, File.ReadAllText(@"\My Documents\backup.lmb"));
 
-			File.Delete(@"\Tools\Calc.lnk");
+			File.Delete(@"\Backup\Tools\Calc.lnk");
 			cl.Create(programs(), new ArrayList());
 			StreamReader sr = File.OpenText(@"\My Documents\backup.lmb");
 			cl.ImportFromFile(sr);
 			sr.Close();
 
-			Assert.Equal(Device.Shortcut(Device.Calc), File.ReadAllText(@"\Tools\Calc.lnk"));
+			Assert.Equal(Device.Shortcut(Device.Calc), File.ReadAllText(@"\Backup\Tools\Calc.lnk"));
 			Assert.Equal(2, cl.Count);
 			Assert.Equal("Calc", cl[0].LinkDisplayName);
 		}
@@ -109,16 +112,118 @@ namespace LnkMgr.Tests
 			Directory.CreateDirectory(@"\Wizard");
 			FrmMain f = new FrmMain();
 			f.Init();
-			Device.Answer(
-				delegate(Form step1) { Device.Find<TextBox>(step1, "txtTarget").Text = @"\Program Files\Calc\calc.exe"; Device.Click(step1, "Next"); },
-				delegate(Form step2) { Assert.Equal("calc", Device.Find<TextBox>(step2, "txtName").Text); Device.Click(step2, "Next"); },
-				delegate(Form step3) { Device.Find<ComboBox>(step3, "cbxCategory").SelectedItem = @"Wizard"; Device.Click(step3, "Finish"); });
-			Device.Click(f, "Link Wizard...");
+			runWizard(f, @"\Program Files\Calc\calc.exe", "Wizard");
 
 			Assert.Equal(0, Device.Unexpected);
 			Assert.Equal(Device.Shortcut(@"\Program Files\Calc\calc.exe"), File.ReadAllText(@"\Wizard\Calc.lnk"));
 			Assert.Equal("0-3 of 3", Device.Find<Label>(f, "lbPager").Text);
 			f.Dispose();
+		}
+
+		[Fact]
+		public void LinkWizardAsksBeforeReplacingAnExistingShortcut()
+		{
+			new Link(@"\Old\calc.exe", "Wizard2", "", "Calc").CreateFileLink();
+			FrmMain f = new FrmMain();
+			f.Init();
+			string prompt = "";
+			runWizard(f, @"\Program Files\Calc\calc.exe", "Wizard2", delegate(Form exists) { prompt = Device.Find<Label>(exists, "lblMessage").Text; Device.Click(exists, "No"); });
+			Assert.Equal(@"Overwrite \Wizard2\Calc.lnk ?", prompt);
+			Assert.Equal(Device.Shortcut(@"\Old\calc.exe"), File.ReadAllText(@"\Wizard2\Calc.lnk"));
+
+			runWizard(f, @"\Program Files\Calc\calc.exe", "Wizard2", delegate(Form exists) { Device.Click(exists, "Overwrite"); });
+			Assert.Equal(0, Device.Unexpected);
+			Assert.Equal(Device.Shortcut(@"\Program Files\Calc\calc.exe"), File.ReadAllText(@"\Wizard2\Calc.lnk"));
+			f.Dispose();
+		}
+
+		static void runWizard(FrmMain f, string target, string category, params Action<Form>[] more)
+		{
+			Action<Form>[] steps = {
+				delegate(Form step1) { Device.Find<TextBox>(step1, "txtTarget").Text = target; Device.Click(step1, "Next"); },
+				delegate(Form step2) { Assert.Equal("calc", Device.Find<TextBox>(step2, "txtName").Text); Device.Click(step2, "Next"); },
+				delegate(Form step3) { Device.Find<ComboBox>(step3, "cbxCategory").SelectedItem = category; Device.Click(step3, "Finish"); }};
+			Device.Answer(steps.Concat(more).ToArray());
+			Device.Click(f, "Link Wizard...");
+		}
+
+		[Fact]
+		public void ShortcutMadeOrMovedFromARowKeepsItsFolder()
+		{
+			Directory.CreateDirectory(@"\Made");
+			Directory.CreateDirectory(@"\Moved");
+			FrmMain f = new FrmMain();
+			f.Init();
+			ComboBox category = Device.Find<ComboBox>(f, "cbxCat1");
+			category.SelectedItem = "Made";
+			Device.Find<TextBox>(f, "txtName1").Text = "Calc Made";
+			Device.Press(f, "txtPath1", Keys.Up);
+			Assert.Equal(@"\Made\", export(f));
+
+			category.SelectedItem = "Moved";
+			Device.Press(f, "txtPath1", Keys.Up);
+			Assert.Equal(@"\Moved\", export(f));
+			Assert.True(File.Exists(@"\Moved\Calc Made.lnk"));
+
+			category.SelectedItem = "<none>";
+			Device.Press(f, "txtPath1", Keys.Up);
+			Assert.False(File.Exists(@"\Moved\Calc Made.lnk"));
+			f.Dispose();
+		}
+
+		/// <summary>The folder that Export writes for the form's shortcut.</summary>
+		static string export(FrmMain f)
+		{
+			CompositeListCollection cl = (CompositeListCollection)typeof(FrmMain).GetField("clComposite", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+			MemoryStream ms = new MemoryStream();
+			StreamWriter sw = new StreamWriter(ms);
+			cl.ExportToFile(sw);
+			sw.Flush();
+			return Encoding.UTF8.GetString(ms.ToArray()).Split(',')[0];
+		}
+
+		[Fact]
+		public void ExitSavesTheRowsToTheLinksTheyShow()
+		{
+			string[] programs = new string[5];
+			for (int i = 0; i < programs.Length; i++) programs[i] = Device.Program(@"\Exit\p" + i + ".exe");
+			try
+			{
+				FrmMain f = new FrmMain();
+				f.Init();
+				Device.Press(f, "txtPath6", Keys.Down);
+				Device.Find<ComboBox>(f, "cbxCat1").SelectedItem = "Exit";
+				Device.Find<TextBox>(f, "txtName1").Text = "Second";
+				Device.Answer(delegate(Form save) { save.DialogResult = DialogResult.Yes; });
+				Device.Click(f, "Exit");
+
+				Assert.Equal(0, Device.Unexpected);
+				Assert.Equal(Device.Shortcut(programs[1]), File.ReadAllText(@"\Exit\Second.lnk"));
+			}
+			finally
+			{
+				foreach (string program in programs) File.Delete(program);
+			}
+		}
+
+		[Fact]
+		public void ExitAsksWhenAStartMenuShortcutIsSetToNone()
+		{
+			FrmMain f = new FrmMain();
+			f.Init();
+			ComboBox category = Device.Find<ComboBox>(f, "cbxCat2");
+			category.SelectedItem = "";
+			Device.Find<TextBox>(f, "txtName2").Text = "Start Notes";
+			Device.Press(f, "txtPath1", Keys.Up);
+			Assert.True(File.Exists(@"\Start Notes.lnk"));
+
+			category.SelectedItem = "<none>";
+			bool asked = false;
+			Device.Answer(delegate(Form save) { asked = true; save.DialogResult = DialogResult.Yes; });
+			Device.Click(f, "Exit");
+
+			Assert.True(asked);
+			Assert.False(File.Exists(@"\Start Notes.lnk"));
 		}
 	}
 
