@@ -715,7 +715,8 @@ namespace LnkMgr
         /// <summary>
         /// Order matters here. Categories are read before the combo boxes are filled, and the scan
         /// runs before the composite is built. showHideItems runs before loadCurrentViewedItems
-        /// because loading skips the rows it disables. Init does not call saveCurrentViewedItems.
+        /// because loading skips the rows it disables. The rows are loaded before the scroll bar is
+        /// reset, so the save that the reset fires finds them unchanged and Init writes no row.
         /// </summary>
         public void Init()
         {
@@ -731,7 +732,6 @@ namespace LnkMgr
             this.scanForProgramsLinksBegin();
             clComposite.Create(alPrograms, alLinks);
             
-            this.initializeScrollBar();
             this.showHideItems(0);
             loadCategories(cbxCat1);
             loadCategories(cbxCat2);
@@ -740,6 +740,7 @@ namespace LnkMgr
             loadCategories(cbxCat5);
             loadCategories(cbxCat6);
             this.loadCurrentViewedItems(0);
+            this.initializeScrollBar();
             vsbMain.Value = 0;
         }
 

@@ -182,11 +182,44 @@ namespace LnkMgr.Tests
 			return Encoding.UTF8.GetString(ms.ToArray()).Split(',')[0];
 		}
 
+		/// <summary>Five more programs in the folder, so that the list holds seven and the view can move.</summary>
+		static string[] fivePrograms(string folder)
+		{
+			string[] programs = new string[5];
+			for (int i = 0; i < programs.Length; i++) programs[i] = Device.Program(folder + @"\p" + i + ".exe");
+			return programs;
+		}
+
+		[Fact]
+		public void ReloadDropsTheEditsOfAMovedViewAndShowsTheTop()
+		{
+			string[] programs = fivePrograms(@"\Reload");
+			try
+			{
+				FrmMain f = new FrmMain();
+				f.Init();
+				string path = Device.Find<TextBox>(f, "txtPath1").Text, category = Device.Find<ComboBox>(f, "cbxCat1").Text;
+				Device.Find<VScrollBar>(f, "vsbMain").Value = 1;
+				Device.Find<ComboBox>(f, "cbxCat1").SelectedItem = "Reload";
+				Device.Find<TextBox>(f, "txtName1").Text = "pending";
+				Device.Click(f, "Reload");
+
+				Assert.Empty(Directory.GetFiles(@"\Reload", "*.lnk"));
+				Assert.Equal(path, Device.Find<TextBox>(f, "txtPath1").Text);
+				Assert.Equal(category, Device.Find<ComboBox>(f, "cbxCat1").Text);
+				Assert.StartsWith("0-6 of ", Device.Find<Label>(f, "lbPager").Text);
+				f.Dispose();
+			}
+			finally
+			{
+				foreach (string program in programs) File.Delete(program);
+			}
+		}
+
 		[Fact]
 		public void ExitSavesTheRowsToTheLinksTheyShow()
 		{
-			string[] programs = new string[5];
-			for (int i = 0; i < programs.Length; i++) programs[i] = Device.Program(@"\Exit\p" + i + ".exe");
+			string[] programs = fivePrograms(@"\Exit");
 			try
 			{
 				FrmMain f = new FrmMain();
