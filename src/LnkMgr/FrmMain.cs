@@ -1398,7 +1398,8 @@ namespace LnkMgr
 
         /// <summary>
         /// Init rescans and reloads before the import, so edits still in the rows are dropped and
-        /// the import applies to a fresh composite. The rows on screen are those loaded by Init.
+        /// the import applies to a fresh composite. Init runs again once the import is done, so the
+        /// rows show the rescanned shortcuts.
         /// </summary>
         private void mnImport_Click(object sender, System.EventArgs e)
         {
@@ -1426,6 +1427,7 @@ namespace LnkMgr
             }
             finally
             {
+                this.Init();
                 Cursor.Current = Cursors.Default;
             }
         }

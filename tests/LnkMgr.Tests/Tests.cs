@@ -217,6 +217,36 @@ namespace LnkMgr.Tests
 		}
 
 		[Fact]
+		public void ImportedShortcutsStayWhenTheViewMoves()
+		{
+			// The target sorts first, so row 1 shows it.
+			string target = Device.Program(@"\Archive\restore.exe");
+			Directory.CreateDirectory(@"\Restore");
+			File.WriteAllText(@"\My Documents\restore.lmb", @"\Restore\," + target + ",Restore" + Environment.NewLine);
+			try
+			{
+				FrmMain f = new FrmMain();
+				f.Init();
+				Device.Answer(delegate(Form open)
+				{
+					foreach (Control c in open.Controls) if (c.Text == "backup.lmb") c.Text = "/My Documents/restore.lmb";
+					Device.Click(open, "Open");
+				});
+				Device.Click(f, "Import...");
+				Device.Press(f, "txtPath1", Keys.Up);
+
+				Assert.Equal(0, Device.Unexpected);
+				Assert.Equal(Device.Shortcut(target), File.ReadAllText(@"\Restore\Restore.lnk"));
+				f.Dispose();
+			}
+			finally
+			{
+				File.Delete(target);
+				File.Delete(@"\Restore\Restore.lnk");
+			}
+		}
+
+		[Fact]
 		public void ExitSavesTheRowsToTheLinksTheyShow()
 		{
 			string[] programs = fivePrograms(@"\Exit");
