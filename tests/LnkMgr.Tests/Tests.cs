@@ -247,6 +247,32 @@ namespace LnkMgr.Tests
 		}
 
 		[Fact]
+		public void AboutShowsTheNameAndVersionUntilOk()
+		{
+			FrmMain f = new FrmMain();
+			string name = "";
+			Device.Answer(delegate(Form about) { name = Device.Find<Label>(about, "lblName").Text; Device.Click(about, "OK"); });
+			Device.Click(f, "About...");
+
+			Assert.Equal(0, Device.Unexpected);
+			Assert.Equal("LnkMgr " + typeof(FrmMain).Assembly.GetName().Version, name);
+			f.Dispose();
+		}
+
+		[Fact]
+		public void HelpOpensBesideTheMainWindowAndBackClosesIt()
+		{
+			FrmMain f = new FrmMain();
+			Device.Click(f, "Help...");
+			FrmHelp help = Application.OpenForms.OfType<FrmHelp>().Single();
+			Assert.Contains("Reload: scans the device again.", Device.Find<TextBox>(help, "txtHelp").Text);
+
+			Device.Click(help, "Back");
+			Assert.Empty(Application.OpenForms.OfType<FrmHelp>());
+			f.Dispose();
+		}
+
+		[Fact]
 		public void ExitSavesTheRowsToTheLinksTheyShow()
 		{
 			string[] programs = fivePrograms(@"\Exit");
