@@ -243,9 +243,17 @@ namespace LnkMgr
 			newPath = m_fMainForm.ConvertStringToProperCase(newPath);
 			
 			DirectoryInfo di = new DirectoryInfo(oldPath);
-			// MoveTo throws if the source is missing or the target already exists. The list is
-			// changed only after it succeeds.
-			di.MoveTo(newPath);
+			// MoveTo throws if the source is missing or the target already exists. Its message is
+			// shown, and the list is changed only after it succeeds.
+			try
+			{
+				di.MoveTo(newPath);
+			}
+			catch (IOException ioex)
+			{
+				MessageBox.Show(ioex.Message,"LnkMgr");
+				return;
+			}
 			
 			// The edited item is removed and then re-added at the top, showing the typed text with
 			// any "P*" token rather than the converted path.

@@ -337,7 +337,16 @@ namespace LnkMgr.Tests
 			Assert.False(Directory.Exists(@"\Office"));
 			Assert.True(Directory.Exists(@"\Office Tools"));
 
+			// A name that is taken keeps the folder and the list as they were.
 			categories.SelectedItem = "Office Tools";
+			item.Text = "Program Files";
+			bool shown = false;
+			Device.Answer(delegate(Form error) { shown = true; error.DialogResult = DialogResult.OK; });
+			Device.Click(f, "Save");
+			Assert.True(shown);
+			Assert.True(Directory.Exists(@"\Office Tools"));
+			Assert.Equal("Office Tools", categories.SelectedItem);
+
 			Device.Click(f, "Delete");
 			Assert.False(Directory.Exists(@"\Office Tools"));
 			Assert.False(categories.Items.Contains("Office Tools"));
