@@ -1840,6 +1840,9 @@ namespace LnkMgr
             // The new link is appended and the view returns to the top.
             clComposite.Add(link);
             this.initializeScrollBar();
+            // An arrow key moves the rows but leaves the bar at 0, where the reset fires no save, so
+            // the offset of the rows is set here too.
+            this.lastPosition = 0;
             this.showHideItems(0);
             this.loadCurrentViewedItems(0);
             vsbMain.Value = 0;

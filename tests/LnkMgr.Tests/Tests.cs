@@ -112,11 +112,19 @@ namespace LnkMgr.Tests
 			Directory.CreateDirectory(@"\Wizard");
 			FrmMain f = new FrmMain();
 			f.Init();
+			// The arrow key moves the rows and leaves the bar at 0.
+			Device.Press(f, "txtPath6", Keys.Down);
 			runWizard(f, @"\Program Files\Calc\calc.exe", "Wizard");
 
 			Assert.Equal(0, Device.Unexpected);
 			Assert.Equal(Device.Shortcut(@"\Program Files\Calc\calc.exe"), File.ReadAllText(@"\Wizard\Calc.lnk"));
 			Assert.Equal("0-3 of 3", Device.Find<Label>(f, "lbPager").Text);
+
+			// An edit of the top row is saved to the link that it shows.
+			Device.Find<ComboBox>(f, "cbxCat1").SelectedItem = "Wizard";
+			Device.Find<TextBox>(f, "txtName1").Text = "Calc Row";
+			Device.Press(f, "txtPath1", Keys.Up);
+			Assert.Equal(Device.Shortcut(Device.Calc), File.ReadAllText(@"\Wizard\Calc Row.lnk"));
 			f.Dispose();
 		}
 
