@@ -8,7 +8,7 @@ namespace LnkMgr
 	static class Program
 	{
 		#region Main()
-		[MTAThread]
+		[STAThread]
 		static void Main() 
 		{ 
 			// The main form runs the message loop, and the program ends when it closes.
