@@ -1451,12 +1451,12 @@ namespace LnkMgr
         }
 
         /// <summary>
-        /// Moves the view without setting vsbMain.Value, so the thumb does not follow. Because it
-        /// reads Value, repeated presses keep landing at Value - 1, clamped to 0.
+        /// Moves the view one row up from the rows shown, without setting vsbMain.Value, so the
+        /// thumb does not follow. Clamped to 0.
         /// </summary>
         private void lessenScrollPosition()
         {
-            int oldPos = vsbMain.Value;
+            int oldPos = this.lastPosition;
             oldPos--;
             if (oldPos < 0)
             {
@@ -1466,12 +1466,12 @@ namespace LnkMgr
         }
 
         /// <summary>
-        /// Like the step up, this reads vsbMain.Value, which it does not change, so each press
-        /// lands at Value + 1, clamped to Count.
+        /// Like the step up, this moves one row down from the rows shown and does not change
+        /// vsbMain.Value. Clamped to Count.
         /// </summary>
         private void increaseScrollPosition()
         {
-            int oldPos = vsbMain.Value;
+            int oldPos = this.lastPosition;
             oldPos++;
             if (oldPos > clComposite.Count)
             {
