@@ -832,8 +832,14 @@ namespace LnkMgr
                             // shortcuts of this directory. Programs already added stay in the
                             // list.
                             StreamReader sr = new StreamReader(f);
-                            sr.ReadLine(); // throw away first line... it throws the following error: "Cannot find the specified file or directory" after seeing \Windows\Start Menu\Subfolder\ProgramName.lnk
-                            sr.Close();
+                            try
+                            {
+                                sr.ReadLine(); // throw away first line... it throws the following error: "Cannot find the specified file or directory" after seeing \Windows\Start Menu\Subfolder\ProgramName.lnk
+                            }
+                            finally
+                            {
+                                sr.Close();
+                            }
                             FileInfo fi = new FileInfo(f);
 
                             // The category comes from the folder holding the shortcut, and the
@@ -1379,9 +1385,15 @@ namespace LnkMgr
                 
                 Cursor.Current = Cursors.WaitCursor;
                 StreamWriter sw = File.CreateText(saveFileDialog1.FileName);
-                clComposite.ExportToFile(sw);
-                sw.Flush();
-                sw.Close();
+                try
+                {
+                    clComposite.ExportToFile(sw);
+                    sw.Flush();
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
             catch (Exception eMsg)
             {
@@ -1415,8 +1427,14 @@ namespace LnkMgr
             try
             {
                 StreamReader sr = File.OpenText(openFileDialog1.FileName);
-                clComposite.ImportFromFile(sr);
-                sr.Close();
+                try
+                {
+                    clComposite.ImportFromFile(sr);
+                }
+                finally
+                {
+                    sr.Close();
+                }
             }
             catch (Exception eMsg)
             {
