@@ -920,10 +920,10 @@ namespace LnkMgr
                         {
                             lastpiece = pieces[pieces.Length - 1];
                             textBoxPath.Text = textBoxPath.Text.Substring(0, textBoxPath.Text.Length - lastpiece.Length);
-                            int lastPieceLastPeriodLocation = lastpiece.IndexOf('.');
-                            if (lastPieceLastPeriodLocation > 0)
+                            int lastPieceFirstPeriodLocation = lastpiece.IndexOf('.');
+                            if (lastPieceFirstPeriodLocation > 0)
                             {
-                                textBoxPath.Text += lastpiece.Substring(0, lastPieceLastPeriodLocation);
+                                textBoxPath.Text += lastpiece.Substring(0, lastPieceFirstPeriodLocation);
                             }
                             else
                             {
@@ -1764,7 +1764,7 @@ namespace LnkMgr
         {
             string targetPath = "";
             string category = "";
-            string cirectory = "";
+            string directory = "";
             string name = "";
 
             //ask for target file
@@ -1843,8 +1843,8 @@ namespace LnkMgr
             category = fcl3.Result;
             // The category's folder, with "P*" expanded to the Programs folder name as Link does.
             string programsFolderName = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
-            cirectory = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\" + category.Replace("P*", programsFolderName.Substring(programsFolderName.LastIndexOf('\\') + 1));
-            Link link = new Link(targetPath, category, cirectory, name);
+            directory = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\" + category.Replace("P*", programsFolderName.Substring(programsFolderName.LastIndexOf('\\') + 1));
+            Link link = new Link(targetPath, category, directory, name);
             // When a shortcut already exists, Overwrite deletes it first; any other answer keeps
             // it and ends the wizard.
             if (link.DoesFileLinkExist())
