@@ -17,8 +17,7 @@ namespace LnkMgr
         #region Private Variables
 
         /// <summary>
-        /// Number of visible rows. The six sets of row controls and the literal 6 in showHideItems
-        /// use the same count.
+        /// Number of visible rows, one for each of the six sets of row controls.
         /// </summary>
         const int editingRows = 6;
 
@@ -1076,9 +1075,9 @@ namespace LnkMgr
             this.txtName6.Show();
 
             int numToHide, lastItem;
-            if (offset + 6 > clComposite.Count)
+            if (offset + editingRows > clComposite.Count)
             {
-                numToHide = offset + 6 - clComposite.Count;
+                numToHide = offset + editingRows - clComposite.Count;
                 lastItem = clComposite.Count;
                 lbPager.Text = offset + "-" + lastItem + " of " + clComposite.Count;
                 if (numToHide >= 1)
@@ -1126,7 +1125,7 @@ namespace LnkMgr
             }
             else
             {
-                lastItem = offset + 6;
+                lastItem = offset + editingRows;
                 lbPager.Text = offset + "-" + lastItem + " of " + clComposite.Count;
             }
         }
