@@ -776,7 +776,7 @@ namespace LnkMgr
             if (!di.Exists) return;
 
             // skip Bluetooth stuff (hard/perhaps impossible to get access to those \Program Files\Bluetooth\*.exe files)
-            if (di.FullName.ToString().IndexOf("Bluetooth", StringComparison.CurrentCultureIgnoreCase) > -1) return;
+            if (di.FullName.IndexOf("Bluetooth", StringComparison.CurrentCultureIgnoreCase) > -1) return;
 
 
             try
@@ -847,8 +847,7 @@ namespace LnkMgr
                             string nm = Functions.ExtractDisplayName(fi.Name);
                             string destinationPath = "";
                             string[] dest = Functions.ExtractTargetFilePathAndArguments(f, ref destinationPath);
-                            string dp = dest[0];
-                            Link link = new Link(dp, category, fi.Directory.ToString(), nm);
+                            Link link = new Link(dest[0], category, fi.Directory.ToString(), nm);
                             alLinks.Add(link);
                         }
                     }
@@ -885,7 +884,7 @@ namespace LnkMgr
             {
                 if (offset > clComposite.Count) return;
                 Link link;
-                link = (Link)clComposite[offset];
+                link = clComposite[offset];
 
                 textBoxPath.Text = link.TargetFilePath;
                 // The selection is cleared first so a category from the previously shown link does
@@ -894,11 +893,11 @@ namespace LnkMgr
                 comboBoxCategory.SelectedIndex = -1;
                 try
                 {
-                    comboBoxCategory.SelectedItem = (string)link.Category;
+                    comboBoxCategory.SelectedItem = link.Category;
                 }
                 catch
                 {
-                    comboBoxCategory.SelectedItem = (string)"<none>";
+                    comboBoxCategory.SelectedItem = "<none>";
                 }
                 // The name is set after the category because choosing a category can fill an empty
                 // name box from the path. This line replaces that with the stored name.
@@ -1135,13 +1134,11 @@ namespace LnkMgr
             if (path == null) path = "";
             if (index < 0 || index > clComposite.Count)
             {
-                Exception error = new Exception("Error: Array Index out of bounds");
-                throw error;
+                throw new Exception("Error: Array Index out of bounds");
             }
             if (clComposite[index].ToString() != path)
             {
-                Exception error = new Exception("Error: Path in List doesn't match path in textbox");
-                throw error;
+                throw new Exception("Error: Path in List doesn't match path in textbox");
             }
         }
 
@@ -1183,8 +1180,7 @@ namespace LnkMgr
             if (name == null) name = "";
             if (clComposite == null || index < 0 || index > clComposite.Count)
             {
-                Exception error = new Exception("Error: Array Index out of bounds");
-                throw error;
+                throw new Exception("Error: Array Index out of bounds");
             }
             else
             {
@@ -1192,12 +1188,11 @@ namespace LnkMgr
                 {
                     // Any failure of the indexer is reported with the same message as the range
                     // check above.
-                    link = (Link)clComposite[index];
+                    link = clComposite[index];
                 }
                 catch (Exception)
                 {
-                    Exception error = new Exception("Error: Array Index out of bounds");
-                    throw error;
+                    throw new Exception("Error: Array Index out of bounds");
                 }
             }
 
@@ -1213,7 +1208,7 @@ namespace LnkMgr
                     newLink.CreateFileLink();
                     // The composite slot gets the new Link, so later saves compare against the
                     // created shortcut.
-                    clComposite[index] = (Link)newLink;
+                    clComposite[index] = newLink;
                     return;
                 }
                 else if (category == "<none>" && link.Category != "<none>")
@@ -1221,7 +1216,7 @@ namespace LnkMgr
                     link.DeleteFileLink();
                     link.Category = "<none>";
                     // The entry stays in the list as a program with no shortcut.
-                    clComposite[index] = (Link)link;
+                    clComposite[index] = link;
                     return;
                 }
                 else if (category != link.Category)
@@ -1250,10 +1245,9 @@ namespace LnkMgr
             if (name == null) name = "";
             if (index < 0 || index > clComposite.Count)
             {
-                Exception error = new Exception("Error: Array Index out of bounds");
-                throw error;
+                throw new Exception("Error: Array Index out of bounds");
             }
-            Link link = (Link)clComposite[index];
+            Link link = clComposite[index];
 
             if (category != link.Category)
             {

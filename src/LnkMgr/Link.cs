@@ -161,8 +161,7 @@ namespace LnkMgr
 		{
 			// A null other link compares as equal rather than greater.
 			if (l2 == null) return 0;
-			LinkComparer.ComparisonType compType = (LinkComparer.ComparisonType)comparisonMethod;
-			switch(compType)
+			switch(comparisonMethod)
 			{
 					case LinkComparer.ComparisonType.TargetFilePath:
 						return TargetFilePath.CompareTo(l2.TargetFilePath);
