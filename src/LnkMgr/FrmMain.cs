@@ -274,6 +274,7 @@ namespace LnkMgr
             // 
             this.cbxCat5.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat5.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat5.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat5.Location = new System.Drawing.Point(0, 107);
             this.cbxCat5.Name = "cbxCat5";
@@ -286,6 +287,7 @@ namespace LnkMgr
             // 
             this.cbxCat6.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat6.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat6.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat6.Location = new System.Drawing.Point(0, 129);
             this.cbxCat6.Name = "cbxCat6";
@@ -298,6 +300,7 @@ namespace LnkMgr
             // 
             this.cbxCat1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat1.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat1.Location = new System.Drawing.Point(0, 19);
             this.cbxCat1.Name = "cbxCat1";
@@ -310,6 +313,7 @@ namespace LnkMgr
             // 
             this.cbxCat2.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat2.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat2.Location = new System.Drawing.Point(0, 41);
             this.cbxCat2.Name = "cbxCat2";
@@ -322,6 +326,7 @@ namespace LnkMgr
             // 
             this.cbxCat3.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat3.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat3.Location = new System.Drawing.Point(0, 63);
             this.cbxCat3.Name = "cbxCat3";
@@ -334,6 +339,7 @@ namespace LnkMgr
             // 
             this.cbxCat4.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                 | System.Windows.Forms.AnchorStyles.Right));
+            this.cbxCat4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxCat4.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cbxCat4.Location = new System.Drawing.Point(0, 85);
             this.cbxCat4.Name = "cbxCat4";
